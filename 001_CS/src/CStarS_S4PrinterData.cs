@@ -1,0 +1,34 @@
+namespace MELVEZO {
+
+	public class S4PrinterData
+    {
+		private double[] listCumulaMountsMeansPayments;
+		
+		public double[] getListCumulaMountsMeansPayments() {
+			return this.listCumulaMountsMeansPayments;
+		}
+		
+		private void setListCumulaMountsMeansPayments(double[] listCumulaMountsMeansPayments) {
+			this.listCumulaMountsMeansPayments = listCumulaMountsMeansPayments;
+		}
+
+		/// <summary> constructor de la clase </summary>
+		public S4PrinterData(string trama) {
+			if ((trama != null) && (trama.Length == 162)) {
+				this.listCumulaMountsMeansPayments = new double[16];
+				int i = 0;
+				int positionInitial = 2;
+				int count = 10;
+				double amount = 0d;
+				while (i < 16) {
+					amount = double.Parse(trama.Substring(positionInitial,8)) + double.Parse(trama.Substring(count, 2)) / 100d;
+					this.listCumulaMountsMeansPayments[i] = amount;
+					positionInitial = 2 + count;
+					count = positionInitial + 8;
+					i++;
+				}
+				this.setListCumulaMountsMeansPayments(this.listCumulaMountsMeansPayments);
+			}
+        }
+    }
+}

@@ -1,0 +1,52 @@
+namespace MELVEZO {
+
+	public class S8EPrinterData
+	{
+		
+		private string Encabezado1;
+		private string Encabezado2;
+		private string Encabezado3;
+		private string Encabezado4;
+		
+		public string getEncabezado1() {
+			return this.Encabezado1;
+		}
+		
+		private void getEncabezado1(string Encabezado1) {
+			this.Encabezado1 = Encabezado1;
+		}
+		
+		public string getEncabezado2() {
+			return this.Encabezado2;
+		}
+		
+		private void getEncabezado2(string Encabezado2) {
+			this.Encabezado2 = Encabezado2;
+		}
+		
+		public string getEncabezado3() {
+			return this.Encabezado3;
+		}
+		
+		private void getEncabezado3(string Encabezado3) {
+			this.Encabezado3 = Encabezado3;
+		}
+		
+		public string getEncabezado4() {
+			return this.Encabezado4;
+		}
+		
+		private void getEncabezado4(string Encabezado4) {
+			this.Encabezado4 = Encabezado4;
+		}
+		
+		public S8EPrinterData(string trama) {
+			if ((trama != null)) {
+				this.getEncabezado1(trama.Substring(3, 3 + 40 - 3));
+				this.getEncabezado2(trama.Substring(43, 83 - 43));
+				this.getEncabezado3(trama.Substring(83, 123 - 83));
+				this.getEncabezado4(trama.Substring(123, 162 - 123));
+			}
+		}
+	}
+}
