@@ -4,7 +4,7 @@ using MELVEZO;
 
 namespace ImpFisBix2
 {
-    class ImpFiscal
+    public class ImpFiscal
     {
         public static int iError;
         public static int iStatus;
