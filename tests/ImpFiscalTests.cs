@@ -21,12 +21,15 @@ namespace Tests
         }
 
         /// <summary>
-        /// Sube S1 con Subir_Datos y lee el archivo que escribe
+        /// Sube S1 con Subir_Datos al archivo que se le indica y lo lee
         /// </summary>
         private static S1PrinterData SubirS1(ImpFiscal impresora)
         {
-            Assert.Equal(1, impresora.Subir_Datos("S1", "S1"));
-            return new S1PrinterData(File.ReadAllLines("S1")[0]);
+            string archivo = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.Equal(1, impresora.Subir_Datos("S1", archivo));
+            S1PrinterData s1 = new S1PrinterData(File.ReadAllLines(archivo)[0]);
+            File.Delete(archivo);
+            return s1;
         }
 
         [Fact]
@@ -41,6 +44,15 @@ namespace Tests
                 Assert.False(impresora.Chequear_Impresora());
             }
             Assert.False(new ImpFiscal().Abrir_Puerto("/dev/no-existe"));
+            using (LineaVirtual linea = new LineaVirtual(false))
+            {
+                int abiertos = Directory.GetFileSystemEntries("/proc/self/fd").Length;
+                Tfhka tf = new Tfhka();
+                Assert.False(tf.OpenFpctrl(linea.Puerto));
+                Assert.False(tf.OpenFpctrl(linea.Puerto));
+                tf.CloseFpctrl();
+                Assert.Equal(abiertos, Directory.GetFileSystemEntries("/proc/self/fd").Length);
+            }
         }
 
         [Fact]
@@ -91,6 +103,8 @@ namespace Tests
                 Assert.Equal(25.50, s1.getTotalDailySales(), 2);
                 Assert.Equal(1, s1.getQuantityOfInvoicesToday());
                 Assert.Equal(1, s1.getLastInvoiceNumber());
+                Assert.Equal(0, impresora.Subir_Datos("S2", "S2"));
+                Assert.Equal(1, ImpFiscal.iError);
 
                 Assert.Equal(0, impresora.Pago_Total(1));
                 Assert.Equal(2, ImpFiscal.iError);

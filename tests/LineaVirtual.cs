@@ -31,9 +31,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Inicia la línea y la impresora simulada
+        /// Inicia la línea y, si se pide, la impresora simulada
         /// </summary>
-        public LineaVirtual()
+        /// <param name="conImpresora">Falso para una línea donde nadie responde</param>
+        public LineaVirtual(bool conImpresora = true)
         {
             this.carpeta = Path.Combine(Path.GetTempPath(), "linea-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(this.carpeta);
@@ -45,6 +46,10 @@ namespace Tests
             for (int i = 0; i < 100 && !(File.Exists(this.Puerto) && File.Exists(extremoImpresora)); i++)
             {
                 Thread.Sleep(50);
+            }
+            if (!conImpresora)
+            {
+                return;
             }
             this.impresora = new Thread(new Impresora(extremoImpresora).Atender);
             this.impresora.IsBackground = true;
@@ -58,7 +63,10 @@ namespace Tests
         {
             this.socat.Kill();
             this.socat.WaitForExit();
-            this.impresora.Join(2000);
+            if (this.impresora != null)
+            {
+                this.impresora.Join(2000);
+            }
             Directory.Delete(this.carpeta, true);
         }
     }

@@ -125,8 +125,8 @@ namespace ImpFisBix2
 
         public int Subir_Datos(string Dato1, string Dato2)
         {
-            string sDato1 = "S1";
-            string sDato2 = "S1";
+            string sDato1 = Dato1;
+            string sDato2 = Dato2;
             bool flag = tf.UploadReportCmd(sDato1, sDato2);
             if (flag)
             {
@@ -310,7 +310,7 @@ namespace ImpFisBix2
             else
             {
                 EstadoImpresora();
-                return 1;
+                return 0;
             }
         }
 

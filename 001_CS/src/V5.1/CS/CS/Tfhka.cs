@@ -39,12 +39,13 @@ namespace MELVEZO
             this.puerto = new SerialPort();
         }
         /// <summary>
-        /// Abre el puerto serial y verifica que la impresora responda
+        /// Cierra el puerto que estuviera abierto, abre el puerto serial y verifica que la impresora responda
         /// </summary>
         /// <param name="port">Nombre del puerto serial</param>
         /// <returns>Verdadero si el puerto abrió y la impresora responde</returns>
         public bool OpenFpctrl(string port)
         {
+            this.CloseFpctrl();
             try
             {
                 this.puerto = new SerialPort(port, 9600, Parity.Even, 8, StopBits.One);
