@@ -213,14 +213,14 @@ namespace MELVEZO
                 this.setAuditReportsCounter(int.Parse(trama.Substring(51, 4)));
                 this.setRIF(trama.Substring(55, 11));
                 this.setRegisteredMachineNumber(trama.Substring(66, 10));
-                String seg = trama.Substring(76, 2);
+                String hor = trama.Substring(76, 2);
                 String min = trama.Substring(78, 2);
-                String hor = trama.Substring(80, 2);
+                String seg = trama.Substring(80, 2);
                 String dia = trama.Substring(82, 2);
                 String mes = trama.Substring(84, 2);
                 String an = trama.Substring(86, 2);
                 System.DateTime dateTimePrinter = new DateTime(int.Parse(an) + 2000, int.Parse(mes), int.Parse(dia),
-                    int.Parse(seg), int.Parse(min), int.Parse(hor));
+                    int.Parse(hor), int.Parse(min), int.Parse(seg));
                 this.setCurrentPrinterDateTime(dateTimePrinter);
             }
         }

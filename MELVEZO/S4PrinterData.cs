@@ -18,13 +18,13 @@ namespace MELVEZO {
 				this.listCumulaMountsMeansPayments = new double[16];
 				int i = 0;
 				int positionInitial = 2;
-				int count = 10;
+				int positionCents = 10;
 				double amount = 0d;
 				while (i < 16) {
-					amount = double.Parse(trama.Substring(positionInitial,8)) + double.Parse(trama.Substring(count, 2)) / 100d;
+					amount = double.Parse(trama.Substring(positionInitial,8)) + double.Parse(trama.Substring(positionCents, 2)) / 100d;
 					this.listCumulaMountsMeansPayments[i] = amount;
-					positionInitial = 2 + count;
-					count = positionInitial + 8;
+					positionInitial = 2 + positionCents;
+					positionCents = positionInitial + 8;
 					i++;
 				}
 				this.setListCumulaMountsMeansPayments(this.listCumulaMountsMeansPayments);

@@ -11,7 +11,7 @@ namespace MELVEZO {
 			return this.Bit_Facturacion;
 		}
 		
-		private void getBit_Facturacion(string Bit_Facturacion) {
+		private void setBit_Facturacion(string Bit_Facturacion) {
 			this.Bit_Facturacion = Bit_Facturacion;
 		}
 		
@@ -19,7 +19,7 @@ namespace MELVEZO {
 			return this.Bit_Slip;
 		}
 		
-		private void getBit_Slip(string Bit_Slip) {
+		private void setBit_Slip(string Bit_Slip) {
 			this.Bit_Slip = Bit_Slip;
 		}
 		
@@ -27,15 +27,15 @@ namespace MELVEZO {
 			return this.Bit_Validacion;
 		}
 		
-		private void getBit_Validacion(string Bit_Validacion) {
+		private void setBit_Validacion(string Bit_Validacion) {
 			this.Bit_Validacion = Bit_Validacion;
 		}
 		
 		public S6PrinterData(string trama) {
 			if ((trama != null)) {
-				this.getBit_Facturacion(trama.Substring(2, 3 - 2));
-				this.getBit_Slip(trama.Substring(3, 4 - 3));
-				this.getBit_Validacion(trama.Substring(4, 5 - 4));
+				this.setBit_Facturacion(trama.Substring(2, 3 - 2));
+				this.setBit_Slip(trama.Substring(3, 4 - 3));
+				this.setBit_Validacion(trama.Substring(4, 5 - 4));
 			}
 		}
 	}

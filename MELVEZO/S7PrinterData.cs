@@ -20,7 +20,7 @@ namespace MELVEZO
         /// Número de MICR
         /// </summary>
         /// <param name="MICR">Número de Micr</param>
-        private void getMICR(String MICR)
+        private void setMICR(String MICR)
         {
             this.MICR = MICR;
         }
@@ -32,7 +32,7 @@ namespace MELVEZO
         {
             if (trama != null)
             {
-                this.getMICR(trama.Substring(2, 38));
+                this.setMICR(trama.Substring(2, 38));
             }
         }
     }

@@ -12,7 +12,7 @@ namespace MELVEZO {
 			return this.Encabezado1;
 		}
 		
-		private void getEncabezado1(string Encabezado1) {
+		private void setEncabezado1(string Encabezado1) {
 			this.Encabezado1 = Encabezado1;
 		}
 		
@@ -20,7 +20,7 @@ namespace MELVEZO {
 			return this.Encabezado2;
 		}
 		
-		private void getEncabezado2(string Encabezado2) {
+		private void setEncabezado2(string Encabezado2) {
 			this.Encabezado2 = Encabezado2;
 		}
 		
@@ -28,7 +28,7 @@ namespace MELVEZO {
 			return this.Encabezado3;
 		}
 		
-		private void getEncabezado3(string Encabezado3) {
+		private void setEncabezado3(string Encabezado3) {
 			this.Encabezado3 = Encabezado3;
 		}
 		
@@ -36,16 +36,16 @@ namespace MELVEZO {
 			return this.Encabezado4;
 		}
 		
-		private void getEncabezado4(string Encabezado4) {
+		private void setEncabezado4(string Encabezado4) {
 			this.Encabezado4 = Encabezado4;
 		}
 		
 		public S8EPrinterData(string trama) {
 			if ((trama != null)) {
-				this.getEncabezado1(trama.Substring(3, 3 + 40 - 3));
-				this.getEncabezado2(trama.Substring(43, 83 - 43));
-				this.getEncabezado3(trama.Substring(83, 123 - 83));
-				this.getEncabezado4(trama.Substring(123, 162 - 123));
+				this.setEncabezado1(trama.Substring(3, 3 + 40 - 3));
+				this.setEncabezado2(trama.Substring(43, 83 - 43));
+				this.setEncabezado3(trama.Substring(83, 123 - 83));
+				this.setEncabezado4(trama.Substring(123, 162 - 123));
 			}
 		}
 	}

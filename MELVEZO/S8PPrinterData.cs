@@ -27,7 +27,7 @@ namespace MELVEZO
         /// Pie de Ticket1
         /// </summary>
         /// <param name="PiedeTicket1">Pie de ticket en la línea 1</param>
-        private void getPiedeTicket1(String PiedeTicket1)
+        private void setPiedeTicket1(String PiedeTicket1)
         {
             this.PiedeTicket1 = PiedeTicket1;
         }
@@ -43,7 +43,7 @@ namespace MELVEZO
         /// Pie de Ticket2
         /// </summary>
         /// <param name="PiedeTicket2">Pie de ticket en la línea 2</param>
-        private void getPiedeTicket2(String PiedeTicket2)
+        private void setPiedeTicket2(String PiedeTicket2)
         {
             this.PiedeTicket2 = PiedeTicket2;
         }
@@ -59,7 +59,7 @@ namespace MELVEZO
         /// Pie de Ticket3
         /// </summary>
         /// <param name="PiedeTicket3">Pie de ticket en la línea 3</param>
-        private void getPiedeTicket3(String PiedeTicket3)
+        private void setPiedeTicket3(String PiedeTicket3)
         {
             this.PiedeTicket3 = PiedeTicket3;
         }
@@ -75,7 +75,7 @@ namespace MELVEZO
         /// Pie de Ticket4
         /// </summary>
         /// <param name="PiedeTicket4">Pie de ticket en la línea 4</param>
-        private void getPiedeTicket4(String PiedeTicket4)
+        private void setPiedeTicket4(String PiedeTicket4)
         {
             this.PiedeTicket4 = PiedeTicket4;
         }
@@ -91,7 +91,7 @@ namespace MELVEZO
         /// Pie de Ticket5
         /// </summary>
         /// <param name="PiedeTicket5">Pie de ticket en la línea 5</param>
-        private void getPiedeTicket5(String PiedeTicket5)
+        private void setPiedeTicket5(String PiedeTicket5)
         {
             this.PiedeTicket5 = PiedeTicket5;
         }
@@ -107,7 +107,7 @@ namespace MELVEZO
         /// Pie de Ticket6
         /// </summary>
         /// <param name="PiedeTicket6">Pie de ticket en la línea 6</param>
-        private void getPiedeTicket6(String PiedeTicket6)
+        private void setPiedeTicket6(String PiedeTicket6)
         {
             this.PiedeTicket6 = PiedeTicket6;
         }
@@ -123,7 +123,7 @@ namespace MELVEZO
         /// Pie de Ticket7
         /// </summary>
         /// <param name="PiedeTicket7">Pie de ticket en la línea 7</param>
-        private void getPiedeTicket7(String PiedeTicket7)
+        private void setPiedeTicket7(String PiedeTicket7)
         {
             this.PiedeTicket7 = PiedeTicket7;
         }
@@ -135,26 +135,26 @@ namespace MELVEZO
         /// Pie de Ticket8
         /// </summary>
         /// <param name="PiedeTicket8">Pie de ticket en la línea 8</param>
-        private void getPiedeTicket8(String PiedeTicket8)
+        private void setPiedeTicket8(String PiedeTicket8)
         {
             this.PiedeTicket8 = PiedeTicket8;
         }
         /// <summary>
-        /// Constructor de la clase S8PrinterData
+        /// Constructor de la clase S8PPrinterData
         /// </summary>
         /// <param name="trama">Datos de fábrica de la impresora</param>
         public S8PPrinterData(String trama)
         {
             if (trama != null)
             {
-                this.getPiedeTicket1(trama.Substring(3, 40));
-                this.getPiedeTicket2(trama.Substring(43, 40));
-                this.getPiedeTicket3(trama.Substring(83, 40));
-                this.getPiedeTicket4(trama.Substring(123, 40));
-                this.getPiedeTicket5(trama.Substring(163, 40));
-                this.getPiedeTicket6(trama.Substring(203, 40));
-                this.getPiedeTicket7(trama.Substring(243, 40));
-                this.getPiedeTicket8(trama.Substring(283, 39));
+                this.setPiedeTicket1(trama.Substring(3, 40));
+                this.setPiedeTicket2(trama.Substring(43, 40));
+                this.setPiedeTicket3(trama.Substring(83, 40));
+                this.setPiedeTicket4(trama.Substring(123, 40));
+                this.setPiedeTicket5(trama.Substring(163, 40));
+                this.setPiedeTicket6(trama.Substring(203, 40));
+                this.setPiedeTicket7(trama.Substring(243, 40));
+                this.setPiedeTicket8(trama.Substring(283, 39));
             }
         }
     }
