@@ -234,8 +234,7 @@ namespace MELVEZO
                     {
                         mes = 1; dia = 1; an = 1;
                     }
-                    DateTime dateAux = new DateTime(an, mes, dia);
-                    ZReportDate = dateAux;
+                    ZReportDate = new DateTime(an, mes, dia);
                     numberOfLastInvoice = int.Parse(trama.Substring(10, 8));
                     an = (int.Parse(trama.Substring(18, 2))) + 2000;
                     mes = int.Parse(trama.Substring(20, 2));
@@ -247,36 +246,21 @@ namespace MELVEZO
                         mes = 1; dia = 1; an = 1;
                     }
 
-                    DateTime dateAux1 = new DateTime(an, mes, dia, hor, min, 0);
-                    lastInvoiceDate = dateAux1;
-                    double freeSalesTax = (double.Parse(trama.Substring(28, 8)) + (double.Parse(trama.Substring(36, 2)) / 100)); ;
-                    this.freeSalesTax = freeSalesTax;
-                    double generalRate1Sale = (double.Parse(trama.Substring(38, 8)) + (double.Parse(trama.Substring(46, 2)) / 100)); ;
-                    this.generalRate1Sale = generalRate1Sale;
-                    double generalRate1Tax = (double.Parse(trama.Substring(48, 8)) + (double.Parse(trama.Substring(56, 2)) / 100)); ;
-                    this.generalRate1Tax = generalRate1Tax;
-                    double reducedRate2Sale = (double.Parse(trama.Substring(58, 8)) + (double.Parse(trama.Substring(66, 2)) / 100)); ;
-                    this.reducedRate2Sale = reducedRate2Sale;
-                    double reducedRate2Tax = (double.Parse(trama.Substring(68, 8)) + (double.Parse(trama.Substring(76, 2)) / 100)); ;
-                    this.reducedRate2Tax = reducedRate2Tax;
-                    double additionalRate3Sal = (double.Parse(trama.Substring(78, 8)) + (double.Parse(trama.Substring(86, 2)) / 100)); ;
-                    this.additionalRate3Sal = additionalRate3Sal;
-                    double additionalRate3Tax = (double.Parse(trama.Substring(88, 8)) + (double.Parse(trama.Substring(96, 2)) / 100)); ;
-                    this.additionalRate3Tax = additionalRate3Tax;
-                    double freeTaxDevolution = (double.Parse(trama.Substring(98, 8)) + (double.Parse(trama.Substring(106, 2)) / 100)); ;
-                    this.freeTaxDevolution = freeTaxDevolution;
-                    double generalRateDevolution = (double.Parse(trama.Substring(108, 8)) + (double.Parse(trama.Substring(116, 2)) / 100)); ;
-                    this.generalRateDevolution = generalRateDevolution;
-                    double generalRateTaxDevolution = (double.Parse(trama.Substring(118, 8)) + (double.Parse(trama.Substring(126, 2)) / 100)); ;
-                    this.generalRateTaxDevolution = generalRateTaxDevolution;
-                    double reducedRateDevolution = (double.Parse(trama.Substring(128, 8)) + (double.Parse(trama.Substring(136, 2)) / 100)); ;
-                    this.reducedRateDevolution = reducedRateDevolution;
-                    double reducedRateTaxDevolution = (double.Parse(trama.Substring(138, 8)) + (double.Parse(trama.Substring(146, 2)) / 100)); ;
-                    this.reducedRateTaxDevolution = reducedRateTaxDevolution;
-                    double additionalRateDevolution = (double.Parse(trama.Substring(148, 8)) + (double.Parse(trama.Substring(156, 2)) / 100)); ;
-                    this.additionalRateDevolution = additionalRateDevolution;
-                    double additionalRateTaxDevolution = (double.Parse(trama.Substring(158, 8)) + (double.Parse(trama.Substring(166, 2)) / 100));
-                    this.additionalRateTaxDevolution = additionalRateTaxDevolution;
+                    lastInvoiceDate = new DateTime(an, mes, dia, hor, min, 0);
+                    this.freeSalesTax = (double.Parse(trama.Substring(28, 8)) + (double.Parse(trama.Substring(36, 2)) / 100));
+                    this.generalRate1Sale = (double.Parse(trama.Substring(38, 8)) + (double.Parse(trama.Substring(46, 2)) / 100));
+                    this.generalRate1Tax = (double.Parse(trama.Substring(48, 8)) + (double.Parse(trama.Substring(56, 2)) / 100));
+                    this.reducedRate2Sale = (double.Parse(trama.Substring(58, 8)) + (double.Parse(trama.Substring(66, 2)) / 100));
+                    this.reducedRate2Tax = (double.Parse(trama.Substring(68, 8)) + (double.Parse(trama.Substring(76, 2)) / 100));
+                    this.additionalRate3Sal = (double.Parse(trama.Substring(78, 8)) + (double.Parse(trama.Substring(86, 2)) / 100));
+                    this.additionalRate3Tax = (double.Parse(trama.Substring(88, 8)) + (double.Parse(trama.Substring(96, 2)) / 100));
+                    this.freeTaxDevolution = (double.Parse(trama.Substring(98, 8)) + (double.Parse(trama.Substring(106, 2)) / 100));
+                    this.generalRateDevolution = (double.Parse(trama.Substring(108, 8)) + (double.Parse(trama.Substring(116, 2)) / 100));
+                    this.generalRateTaxDevolution = (double.Parse(trama.Substring(118, 8)) + (double.Parse(trama.Substring(126, 2)) / 100));
+                    this.reducedRateDevolution = (double.Parse(trama.Substring(128, 8)) + (double.Parse(trama.Substring(136, 2)) / 100));
+                    this.reducedRateTaxDevolution = (double.Parse(trama.Substring(138, 8)) + (double.Parse(trama.Substring(146, 2)) / 100));
+                    this.additionalRateDevolution = (double.Parse(trama.Substring(148, 8)) + (double.Parse(trama.Substring(156, 2)) / 100));
+                    this.additionalRateTaxDevolution = (double.Parse(trama.Substring(158, 8)) + (double.Parse(trama.Substring(166, 2)) / 100));
                     numberOfLastCreditNote = int.Parse(trama.Substring(168, 8));
                 }
         }

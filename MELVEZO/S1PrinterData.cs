@@ -203,8 +203,7 @@ namespace MELVEZO
             if (trama != null && trama.Length >= 88)
             {
                 this.setCashierNumber(int.Parse(trama.Substring(2, 2)));
-                double totalDailySales = (double.Parse(trama.Substring(4, 15)) + (double.Parse(trama.Substring(19, 2)) / 100));
-                this.setTotalDailySales(totalDailySales);
+                this.setTotalDailySales(double.Parse(trama.Substring(4, 15)) + (double.Parse(trama.Substring(19, 2)) / 100));
                 this.setLastInvoiceNumber(int.Parse(trama.Substring(21, 8)));
                 this.setQuantityOfInvoicesToday(int.Parse(trama.Substring(29, 5)));
                 this.setNumberNonFiscalDocuments(int.Parse(trama.Substring(34, 8)));
@@ -219,9 +218,8 @@ namespace MELVEZO
                 String dia = trama.Substring(82, 2);
                 String mes = trama.Substring(84, 2);
                 String an = trama.Substring(86, 2);
-                System.DateTime dateTimePrinter = new DateTime(int.Parse(an) + 2000, int.Parse(mes), int.Parse(dia),
-                    int.Parse(hor), int.Parse(min), int.Parse(seg));
-                this.setCurrentPrinterDateTime(dateTimePrinter);
+                this.setCurrentPrinterDateTime(new DateTime(int.Parse(an) + 2000, int.Parse(mes), int.Parse(dia),
+                    int.Parse(hor), int.Parse(min), int.Parse(seg)));
             }
         }
     }

@@ -58,14 +58,11 @@ namespace MELVEZO {
 		}
 		
 		public S2PrinterData(string trama) {
-			if (((trama != null) && (trama.Length == 69))) {
-				double amount = double.Parse(trama.Substring(3, 14 - 3)) + double.Parse(trama.Substring(14, 16 - 14)) / 100d;
-				this.setSubTotalBases(amount);
-				amount = double.Parse(trama.Substring(17, 28 - 17)) + double.Parse(trama.Substring(28, 30 - 28)) / 100d;
-				this.setSudTotalTax(amount);
+			if (trama != null && trama.Length == 69) {
+				this.setSubTotalBases(double.Parse(trama.Substring(3, 14 - 3)) + double.Parse(trama.Substring(14, 16 - 14)) / 100d);
+				this.setSudTotalTax(double.Parse(trama.Substring(17, 28 - 17)) + double.Parse(trama.Substring(28, 30 - 28)) / 100d);
 				this.setDataDummy(trama.Substring(31, 50 - 31));
-				amount = double.Parse(trama.Substring(51, 62 - 51))+ double.Parse(trama.Substring(62, 64 - 62)) / 100d;
-				this.setAmountPayable(amount);
+				this.setAmountPayable(double.Parse(trama.Substring(51, 62 - 51)) + double.Parse(trama.Substring(62, 64 - 62)) / 100d);
 				this.setNumberPaymentsMade(int.Parse(trama.Substring(64, 68 - 64)));
 				this.setCondition(int.Parse(trama.Substring(68, 69 - 68)));
 			}

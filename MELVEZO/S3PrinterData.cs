@@ -135,14 +135,11 @@ namespace MELVEZO
             if (trama != null && trama.Length >= 57)
             {
                 this.setTypeTax1(int.Parse(trama.Substring(2, 1)));
-                double tax1 = (double.Parse(trama.Substring(3, 2)) + (double.Parse(trama.Substring(5, 2))) / 100);
-                this.setTax1(tax1);
+                this.setTax1(double.Parse(trama.Substring(3, 2)) + (double.Parse(trama.Substring(5, 2))) / 100);
                 this.setTypeTax2(int.Parse(trama.Substring(7, 1)));
-                double tax2 = (double.Parse(trama.Substring(8, 2)) + (double.Parse(trama.Substring(10, 2))) / 100);
-                this.setTax2(tax2);
+                this.setTax2(double.Parse(trama.Substring(8, 2)) + (double.Parse(trama.Substring(10, 2))) / 100);
                 this.setTypeTax3(int.Parse(trama.Substring(12, 1)));
-                double tax3 = (double.Parse(trama.Substring(13, 2)) + (double.Parse(trama.Substring(15, 2))) / 100);
-                this.setTax3(tax3);
+                this.setTax3(double.Parse(trama.Substring(13, 2)) + (double.Parse(trama.Substring(15, 2))) / 100);
                 int RealLength = 0;
                 int i = 0,
                     j = 0;
@@ -154,7 +151,7 @@ namespace MELVEZO
                 {
                     RealLength = 50;
                 }
-                systemFlags0to19 = new int[RealLength];
+                int[] systemFlags0to19 = new int[RealLength];
                 i = 17;
                 for (j = 0; j < RealLength; j++)
                 {

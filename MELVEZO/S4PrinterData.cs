@@ -14,20 +14,18 @@ namespace MELVEZO {
 
 		/// <summary> constructor de la clase </summary>
 		public S4PrinterData(string trama) {
-			if ((trama != null) && (trama.Length == 162)) {
-				this.listCumulaMountsMeansPayments = new double[16];
+			if (trama != null && trama.Length == 162) {
+				double[] listCumulaMountsMeansPayments = new double[16];
 				int i = 0;
 				int positionInitial = 2;
 				int positionCents = 10;
-				double amount = 0d;
-				while (i < 16) {
-					amount = double.Parse(trama.Substring(positionInitial,8)) + double.Parse(trama.Substring(positionCents, 2)) / 100d;
-					this.listCumulaMountsMeansPayments[i] = amount;
+				while (i < listCumulaMountsMeansPayments.Length) {
+					listCumulaMountsMeansPayments[i] = double.Parse(trama.Substring(positionInitial,8)) + double.Parse(trama.Substring(positionCents, 2)) / 100d;
 					positionInitial = 2 + positionCents;
 					positionCents = positionInitial + 8;
 					i++;
 				}
-				this.setListCumulaMountsMeansPayments(this.listCumulaMountsMeansPayments);
+				this.setListCumulaMountsMeansPayments(listCumulaMountsMeansPayments);
 			}
         }
     }

@@ -32,7 +32,7 @@ namespace MELVEZO {
 		}
 		
 		public S6PrinterData(string trama) {
-			if ((trama != null)) {
+			if (trama != null) {
 				this.setBit_Facturacion(trama.Substring(2, 3 - 2));
 				this.setBit_Slip(trama.Substring(3, 4 - 3));
 				this.setBit_Validacion(trama.Substring(4, 5 - 4));

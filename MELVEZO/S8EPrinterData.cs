@@ -41,8 +41,8 @@ namespace MELVEZO {
 		}
 		
 		public S8EPrinterData(string trama) {
-			if ((trama != null)) {
-				this.setEncabezado1(trama.Substring(3, 3 + 40 - 3));
+			if (trama != null) {
+				this.setEncabezado1(trama.Substring(3, 43 - 3));
 				this.setEncabezado2(trama.Substring(43, 83 - 43));
 				this.setEncabezado3(trama.Substring(83, 123 - 83));
 				this.setEncabezado4(trama.Substring(123, 162 - 123));
