@@ -56,9 +56,7 @@ namespace ImpFisBix2
         {
             datoCliente = "i" + numeroLinea.ToString("D02") + datoCliente.PadRight(40);
 
-            bool flag = tf.SendCmd(datoCliente);
-
-            return flag;
+            return tf.SendCmd(datoCliente);
         }
 
         public int Producto_Vender(int TipoTasa, int Precio, int cantidad, string Nombre)
@@ -117,17 +115,12 @@ namespace ImpFisBix2
 
         public bool Checkqueo_impresora()
         {
-            if (tf.CheckFprinter())
-                return true;
-            else
-                return false;
+            return tf.CheckFprinter();
         }
 
         public int Subir_Datos(string Dato1, string Dato2)
         {
-            string sDato1 = Dato1;
-            string sDato2 = Dato2;
-            bool flag = tf.UploadReportCmd(sDato1, sDato2);
+            bool flag = tf.UploadReportCmd(Dato1, Dato2);
             if (flag)
             {
                 iError = 0;
@@ -570,12 +563,12 @@ namespace ImpFisBix2
                     {
                         if (cambio == 0)
                         {
-                            cadena = Convert.ToChar(32).ToString() + cadena;
+                            cadena = " " + cadena;
                             cambio = 1;
                         }
                         else
                         {
-                            cadena = cadena + Convert.ToChar(32).ToString();
+                            cadena = cadena + " ";
                             cambio = 0;
                         }
                     }
@@ -584,7 +577,7 @@ namespace ImpFisBix2
                 if (Centrado == "No")
                 {
                     for (int c = 0; c < espacios; c++)
-                        sEspacios += Convert.ToChar(32).ToString();
+                        sEspacios += " ";
                     cadena = cadena + sEspacios;
                 }
                 return cadena;
@@ -629,37 +622,20 @@ namespace ImpFisBix2
 
         public int enviarArchivo(string rutaArchivoEnviar)
         {
-            int flag;
-            string ArchivoALeer = rutaArchivoEnviar;
-            flag = tf.SendFileCmd( ArchivoALeer);
-            
-
-            return flag;
+            return tf.SendFileCmd(rutaArchivoEnviar);
         }
 
         public string StatusErrorNuevo()
         {
-            string Error = "0";
-            string Status = "0";
-
-            Error = Convert.ToString(iError);
-            string _Error = string.Format("{0:x2}", Convert.ToUInt32(Error));
-
-            Status = Convert.ToString(iStatus);
-            string _Status = string.Format("{0:x2}", Convert.ToUInt32(Status));
-            string _Respuesta = _Status + _Error;
-            return _Respuesta;
+            string _Error = string.Format("{0:x2}", Convert.ToUInt32(iError));
+            string _Status = string.Format("{0:x2}", Convert.ToUInt32(iStatus));
+            return _Status + _Error;
         }
 
         public bool Chequear_Impresora()
         {
-            bool flag = tf.CheckFprinter();
-
-            if (flag)
-                return true;
-            else
-                return false;
-        }   
+            return tf.CheckFprinter();
+        }
 
         public int Activacion_Tipo_Hoja()
         {
